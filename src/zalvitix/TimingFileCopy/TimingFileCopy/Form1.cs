@@ -82,7 +82,7 @@ namespace TimingFileCopy
                                         BackupTime.Value.Hour,
                                         BackupTime.Value.Minute,
                                         BackupTime.Value.Second);
-                                    if (!FileHelper.IsFileExist(lab_destination.Text + "\\" + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip"))
+                                    if (!FileHelper.IsFileExist(lab_destination.Text + Path.DirectorySeparatorChar + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip"))
                                     {
                                         if (this.lab_FileOprationProgress.InvokeRequired)
                                         {
@@ -100,7 +100,7 @@ namespace TimingFileCopy
                                             var timespan = lastFileTime.Subtract(DateTime.Now).Duration();
                                             if (timespan.Days >= operateInterval)
                                             {
-                                                ZipHelper.CreateZip(lab_SourceFile.Text, lab_destination.Text + "\\" + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip");
+                                                ZipHelper.CreateZip(lab_SourceFile.Text, lab_destination.Text + Path.DirectorySeparatorChar + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip");
                                             }
                                         }
                                         else
@@ -108,7 +108,7 @@ namespace TimingFileCopy
                                             var timespan = lastFileTime.Subtract(DateTime.Now).Duration();
                                             if (timespan.Days >= 7)
                                             {
-                                                ZipHelper.CreateZip(lab_SourceFile.Text, lab_destination.Text + "\\" + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip");
+                                                ZipHelper.CreateZip(lab_SourceFile.Text, lab_destination.Text + Path.DirectorySeparatorChar + sourceDir.Name + "_" + System.DateTime.Now.ToString("yyyy-MM-dd") + ".zip");
                                             }
 
                                         }
@@ -166,7 +166,7 @@ namespace TimingFileCopy
                                 }
                                 foreach (var item in subDirs)
                                 {
-                                    FileInfo fileInfo = new FileInfo(this.lab_destination.Text + "\\" + item);
+                                    FileInfo fileInfo = new FileInfo(this.lab_destination.Text + Path.DirectorySeparatorChar + item);
 
                                     if (fileInfo.CreationTime > lastFileTime)
                                     {
@@ -199,7 +199,7 @@ namespace TimingFileCopy
                                     if (timespan.Days >= operateInterval)
                                     {
                                         DirectoryInfo sourceDir = new DirectoryInfo(lab_SourceFile.Text);
-                                        FileHelper.CopyDirectory(lab_SourceFile.Text, lab_destination.Text + "\\" + System.DateTime.Now.ToString("yyyy-MM-dd") + "\\" + sourceDir.Name);
+                                        FileHelper.CopyDirectory(lab_SourceFile.Text, lab_destination.Text + Path.DirectorySeparatorChar + System.DateTime.Now.ToString("yyyy-MM-dd") + Path.DirectorySeparatorChar + sourceDir.Name);
                                     }
                                 }
                                 else
@@ -208,7 +208,7 @@ namespace TimingFileCopy
                                     if (timespan.Days >= 7)
                                     {
                                         DirectoryInfo sourceDir = new DirectoryInfo(lab_SourceFile.Text);
-                                        FileHelper.CopyDirectory(lab_SourceFile.Text, lab_destination.Text + "\\" + System.DateTime.Now.ToString("yyyy-MM-dd") + "\\" + sourceDir.Name);
+                                        FileHelper.CopyDirectory(lab_SourceFile.Text, lab_destination.Text + Path.DirectorySeparatorChar + System.DateTime.Now.ToString("yyyy-MM-dd") + Path.DirectorySeparatorChar + sourceDir.Name);
                                     }
                                 }
 
@@ -233,7 +233,7 @@ namespace TimingFileCopy
                                     var temp = dirTimeMaps.OrderByDescending(x => x.Value);
                                     foreach (var item in temp.Skip(maxCount))
                                     {
-                                        FileHelper.DeletePath(lab_destination.Text + "\\" + item.Key);
+                                        FileHelper.DeletePath(lab_destination.Text + Path.DirectorySeparatorChar + item.Key);
                                     }
                                 }
                             }
