@@ -18,6 +18,7 @@ namespace TimingFileCopy.Tests
         private readonly string today = Day(0);
         private Form1 form;
         private int messageBoxes;
+        private DialogResult answer = DialogResult.OK;
         private System.Windows.Forms.Timer closer;
 
         public Form1Tests()
@@ -53,14 +54,14 @@ namespace TimingFileCopy.Tests
             CloseForm();
             form = new Form1();
             form.Show();
-            // 关掉循环弹出的错误提示框并计数，免得测试卡在模态框里
+            // 用 answer 回答弹出的提示框并计数，免得测试卡在模态框里
             closer = new System.Windows.Forms.Timer { Interval = 200 };
             closer.Tick += (sender, e) =>
             {
                 foreach (Form messageBox in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
                     messageBoxes++;
-                    messageBox.Close();
+                    messageBox.DialogResult = answer;
                 }
             };
             closer.Start();
@@ -71,12 +72,12 @@ namespace TimingFileCopy.Tests
         {
             if (form != null)
             {
-                if (Find<Button>("btn_Stop").Enabled)
+                closer.Dispose();
+                if (!form.IsDisposed && Find<Button>("btn_Stop").Enabled)
                 {
                     Find<Button>("btn_Stop").PerformClick();
                 }
                 form.Dispose();
-                closer.Dispose();
             }
         }
 
@@ -249,6 +250,21 @@ namespace TimingFileCopy.Tests
             SaveAutoBackup(false, "0");
             Open();
             Assert.True(WaitFor(() => messageBoxes >= 2));
+        }
+
+        [Fact]
+        public void LeavingAsksFirst()
+        {
+            Open();
+            answer = DialogResult.Cancel;
+            form.Close();
+            Assert.Equal(1, messageBoxes);
+            Assert.False(form.IsDisposed);
+
+            answer = DialogResult.OK;
+            form.Close();
+            Assert.Equal(2, messageBoxes);
+            Assert.True(form.IsDisposed);
         }
     }
 }
