@@ -23,7 +23,7 @@ namespace TimingFileCopy.Tests
 
         public Form1Tests()
         {
-            src = Path.Combine(root, "src");
+            src = Path.Combine(root, "my_src");
             dst = Path.Combine(root, "dst");
             Directory.CreateDirectory(Path.Combine(src, "sub"));
             Directory.CreateDirectory(dst);
@@ -176,12 +176,12 @@ namespace TimingFileCopy.Tests
             Directory.CreateDirectory(Path.Combine(dst, "notadate"));
             SaveAutoBackup(false, "0");
             Open();
-            string copy = Path.Combine(dst, today, "src");
+            string copy = Path.Combine(dst, today, "my_src");
             Assert.True(WaitFor(() => File.Exists(Path.Combine(copy, "sub", "b.txt")) && !Directory.Exists(Path.Combine(dst, Day(-4)))));
             Assert.Equal("A", File.ReadAllText(Path.Combine(copy, "a.txt")));
             Assert.Equal("B", File.ReadAllText(Path.Combine(copy, "sub", "b.txt")));
             Assert.Equal(new[] { Day(-2), Day(-1), today, "notadate" }, Directory.GetDirectories(dst).Select(Path.GetFileName).OrderBy(n => n));
-            Assert.Equal(new[] { "Config", "dst", "src" }, Directory.GetFileSystemEntries(root).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "Config", "dst", "my_src" }, Directory.GetFileSystemEntries(root).Select(Path.GetFileName).OrderBy(n => n));
         }
 
         [Fact]
@@ -189,21 +189,21 @@ namespace TimingFileCopy.Tests
         {
             for (int i = 1; i <= 4; i++)
             {
-                File.WriteAllText(Path.Combine(dst, "src_" + Day(-i) + ".zip"), "");
+                File.WriteAllText(Path.Combine(dst, "my_src_" + Day(-i) + ".zip"), "");
             }
             File.WriteAllText(Path.Combine(dst, "other_" + Day(-9) + ".zip"), "");
             SaveAutoBackup(true, "0");
             Open();
             Label progress = Find<Label>("lab_FileOprationProgress");
-            Assert.True(WaitFor(() => progress.Text == "完成！" && !File.Exists(Path.Combine(dst, "src_" + Day(-4) + ".zip"))));
-            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(dst, "src_" + today + ".zip")))
+            Assert.True(WaitFor(() => progress.Text == "完成！" && !File.Exists(Path.Combine(dst, "my_src_" + Day(-4) + ".zip"))));
+            using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(dst, "my_src_" + today + ".zip")))
             {
                 Assert.Equal(new[] { "a.txt", "sub/b.txt" }, zip.Entries.Select(e => e.FullName.Replace('\\', '/')).OrderBy(n => n));
                 Assert.Equal("B", new StreamReader(zip.GetEntry(zip.Entries.Single(e => e.Name == "b.txt").FullName).Open()).ReadToEnd());
             }
-            Assert.Equal(new[] { "other_" + Day(-9), "src_" + Day(-2), "src_" + Day(-1), "src_" + today },
+            Assert.Equal(new[] { "my_src_" + Day(-2), "my_src_" + Day(-1), "my_src_" + today, "other_" + Day(-9) },
                 Directory.GetFiles(dst).Select(Path.GetFileNameWithoutExtension).OrderBy(n => n));
-            Assert.Equal(new[] { "Config", "dst", "src" }, Directory.GetFileSystemEntries(root).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Equal(new[] { "Config", "dst", "my_src" }, Directory.GetFileSystemEntries(root).Select(Path.GetFileName).OrderBy(n => n));
         }
 
         [Fact]
@@ -225,7 +225,7 @@ namespace TimingFileCopy.Tests
             Age(last, 8);
             SaveAutoBackup(false, "abc");
             Open();
-            Assert.True(WaitFor(() => File.Exists(Path.Combine(dst, today, "src", "sub", "b.txt"))));
+            Assert.True(WaitFor(() => File.Exists(Path.Combine(dst, today, "my_src", "sub", "b.txt"))));
         }
 
         [Fact]

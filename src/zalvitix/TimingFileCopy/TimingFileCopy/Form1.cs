@@ -138,9 +138,9 @@ namespace TimingFileCopy
                                             var split = fileName.Split('_');
                                             if (split.Length > 1)
                                             {
-                                                if(split[0].Equals(sourceDir.Name))
+                                                if(string.Join("_", split.Take(split.Length - 1)).Equals(sourceDir.Name))
                                                 {
-                                                    if (DateTime.TryParseExact(split[1], "yyyy-MM-dd", en_US, System.Globalization.DateTimeStyles.None, out DateTime d))
+                                                    if (DateTime.TryParseExact(split[split.Length - 1], "yyyy-MM-dd", en_US, System.Globalization.DateTimeStyles.None, out DateTime d))
                                                     {
                                                         fileTimeMaps.Add(item, d);
                                                     }
