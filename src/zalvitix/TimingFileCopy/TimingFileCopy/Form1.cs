@@ -13,7 +13,7 @@ namespace TimingFileCopy
 {
     public partial class Form1 : Form
     {
-        private bool isCic = false;
+        private bool isRunning = false;
         private PathRecord pathRecord = new PathRecord();
 
         public Form1()
@@ -42,7 +42,7 @@ namespace TimingFileCopy
                 while (true)
                 {
                     //以开启停止模式确定是否执行
-                    if (isCic)
+                    if (isRunning)
                     {
                         try
                         {
@@ -261,7 +261,7 @@ namespace TimingFileCopy
 
         private void btn_startCopy_Click(object sender, EventArgs e)
         {
-            this.isCic = true;
+            this.isRunning = true;
             btn_startCopy.Enabled = false;
             btn_Stop.Enabled = true;
             saveConfig();
@@ -282,7 +282,7 @@ namespace TimingFileCopy
 
         private void btn_Stop_Click(object sender, EventArgs e)
         {
-            this.isCic = false;
+            this.isRunning = false;
             btn_startCopy.Enabled = true;
             btn_Stop.Enabled = false;
         }
