@@ -51,8 +51,8 @@ namespace TimingFileCopy
                                 if (FileHelper.IsDirExist(lab_SourceFile.Text))
                                 {
                                     DirectoryInfo sourceDir = new DirectoryInfo(lab_SourceFile.Text);
-                                    var descDirs = Directory.GetFiles(lab_destination.Text,"*.zip").ToList();
-                                    foreach (var item in descDirs)
+                                    var descZips = Directory.GetFiles(lab_destination.Text,"*.zip").ToList();
+                                    foreach (var item in descZips)
                                     {
                                         FileInfo fileInfo = new FileInfo(item);
                                         // 判断是否是当前资源的压缩包
@@ -68,7 +68,7 @@ namespace TimingFileCopy
                                     if (lab_LastCopyTime.InvokeRequired)
                                     {
                                         lab_LastCopyTime.Invoke(new Action<string>(s => lab_LastCopyTime.Text = s), lastFileTime.ToString());
-                                        lab_descFileCount.Invoke(new Action<string>(s => lab_descFileCount.Text = s), "存在：" + descDirs.Count.ToString());
+                                        lab_descFileCount.Invoke(new Action<string>(s => lab_descFileCount.Text = s), "存在：" + descZips.Count.ToString());
                                     }
                                     else
                                     {
