@@ -147,8 +147,7 @@ namespace TimingFileCopy
                                                 }
                                             }
                                         }
-                                        var temp = fileTimeMaps.OrderByDescending(x => x.Value);
-                                        foreach (var item in temp.Skip(maxCount))
+                                        foreach (var item in fileTimeMaps.OrderByDescending(x => x.Value).Skip(maxCount))
                                         {
                                             FileHelper.DeleteFile(item.Key);
                                         }
@@ -230,8 +229,7 @@ namespace TimingFileCopy
                                             dirTimeMaps.Add(item, d);
                                         }
                                     }
-                                    var temp = dirTimeMaps.OrderByDescending(x => x.Value);
-                                    foreach (var item in temp.Skip(maxCount))
+                                    foreach (var item in dirTimeMaps.OrderByDescending(x => x.Value).Skip(maxCount))
                                     {
                                         FileHelper.DeletePath(lab_destination.Text + Path.DirectorySeparatorChar + item.Key);
                                     }
