@@ -247,8 +247,10 @@ namespace TimingFileCopy.Tests
         public void LoopErrorsAreShownAndTheLoopGoesOn()
         {
             Directory.Delete(dst);
-            SaveAutoBackup(false, "0");
             Open();
+            // 窗口建好后才点开始：之前出错时 BeginInvoke 会抛出，循环随之结束
+            Find<Label>("lab_destination").Text = dst;
+            Find<Button>("btn_startCopy").PerformClick();
             Assert.True(WaitFor(() => messageBoxes >= 2));
         }
 
